@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class Entertainment : MonoBehaviour {
+
+	public float size;
+}
