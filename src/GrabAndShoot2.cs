@@ -42,9 +42,11 @@ public class GrabAndShoot2 : MonoBehaviour {
 	{
 		Ray mouseray = Camera.main.ScreenPointToRay(Input.mousePosition);
 		RaycastHit _data;
-		Physics.Raycast(mouseray, out _data);
-		// Height is dropped so the player only turns horizontally.
-		direction = new Vector3((_data.point.x - transform.position.x), 0f, (_data.point.z - transform.position.z));
+		if(Physics.Raycast(mouseray, out _data))
+		{
+			// Height is dropped so the player only turns horizontally.
+			direction = new Vector3((_data.point.x - transform.position.x), 0f, (_data.point.z - transform.position.z));
+		}
 	}
 
 	void ControllerDirection()
