@@ -41,11 +41,11 @@ public class GrabAndShoot2 : MonoBehaviour {
 	void MouseDirection()
 	{
 		Ray mouseray = Camera.main.ScreenPointToRay(Input.mousePosition);
-		RaycastHit _data;
-		if(Physics.Raycast(mouseray, out _data))
+		RaycastHit hit;
+		if(Physics.Raycast(mouseray, out hit))
 		{
 			// Height is dropped so the player only turns horizontally.
-			direction = new Vector3((_data.point.x - transform.position.x), 0f, (_data.point.z - transform.position.z));
+			direction = new Vector3((hit.point.x - transform.position.x), 0f, (hit.point.z - transform.position.z));
 		}
 	}
 
